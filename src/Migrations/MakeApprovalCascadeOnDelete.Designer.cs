@@ -1,0 +1,27 @@
+namespace Fennotor.WorkPlan.Data.EFModels.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+
+    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed partial class MakeApprovalCascadeOnDelete : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(MakeApprovalCascadeOnDelete));
+        string IMigrationMetadata.Id
+        {
+            get { return "201801021431578_MakeApprovalCascadeOnDelete"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}
