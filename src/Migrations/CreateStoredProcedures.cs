@@ -5,7 +5,6 @@ namespace Fennotor.WorkPlan.Data.EFModels.Migrations
     using System.CodeDom.Compiler;
     using System.Data.Entity.Migrations;
     
-    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
     public partial class CreateStoredProcedures : DbMigration
     {
         public override void Up()

@@ -1,4 +1,5 @@
-namespace Fennotor.WorkPlan.Data.EFModels.Migrations
+// The initial migration of the app schema's model; nothing in this library runs it.
+namespace Fennotor.WorkPlan.Data.EFModels.Migrations.App
 {
     using System;
     using System.Collections.Generic;
@@ -391,6 +392,14 @@ namespace Fennotor.WorkPlan.Data.EFModels.Migrations
             
         }
         
+        /// <summary>
+        /// Creates the schema when it is missing, the way EF's own scripts do.
+        /// </summary>
+        private void EnsureSchemaExists(string schema)
+        {
+            Sql($"IF schema_id('{schema}') IS NULL EXECUTE('CREATE SCHEMA [{schema}]')");
+        }
+
         public override void Down()
         {
             // Drops run in reverse dependency order. Procedures go first, then foreign keys, then

@@ -1,0 +1,29 @@
+namespace Fennotor.WorkPlan.Data.EFModels.WorkPlan {
+    using System;
+    using System.Data.Entity;
+    using System.ComponentModel.DataAnnotations;
+    using System.ComponentModel.DataAnnotations.Schema;
+
+    public class ApprovalSyncChange {
+        [Key, DatabaseGenerated(DatabaseGeneratedOption.Identity)]
+        public virtual int Id { get; set; }
+
+        [Required, MaxLength(100)]
+        public virtual string TableName { get; set; }
+
+        [Required, MaxLength(100)]
+        public virtual string ColumnName { get; set; }
+
+        [Required, MaxLength(10)]
+        public virtual string ChangeType { get; set; }
+
+        public virtual int RecordId { get; set; }
+
+        [SqlDefaultValue("GETUTCDATE()")]
+        public virtual DateTime ChangedDateTime { get; set; }
+
+        public virtual string OldValue { get; set; }
+
+        public virtual string NewValue { get; set; }
+    }
+}
