@@ -8,8 +8,9 @@ namespace Fennotor.WorkPlan.Data.EFModels.Migrations
     public partial class AddBudgetModels : DbMigration
     {
         /// <summary>
-        /// This creates six tables in the WorkPlan schema, each with an identity Id key and an
-        /// index on every foreign key column. Created and LastModified default to GETUTCDATE(),
+        /// This creates six tables in the WorkPlan schema, each with an Id key (an identity one,
+        /// but for OrderBudgetTypes, whose Ids BudgetTypeSeeder sets) and an index on every
+        /// foreign key column. Created and LastModified default to GETUTCDATE(),
         /// which is UTC server time rather than local time.
         /// </summary>
         public override void Up()
@@ -23,8 +24,8 @@ namespace Fennotor.WorkPlan.Data.EFModels.Migrations
                         Id = c.Int(nullable: false, identity: true),
                         OrderBudgetDetailId = c.Int(nullable: false),
                         Comment = c.String(nullable: false, maxLength: 255),
-                        Amount = c.Decimal(nullable: false, precision: 19, scale: 4),
-                        CreatedBy = c.String(nullable: false, maxLength: 255),
+                        AmountChange = c.Decimal(nullable: false, precision: 19, scale: 4),
+                        Signature = c.String(nullable: false, maxLength: 255),
                         Created = c.DateTime(nullable: false,
                             annotations: new Dictionary<string, AnnotationValues>
                             {
@@ -96,21 +97,21 @@ namespace Fennotor.WorkPlan.Data.EFModels.Migrations
                 .ForeignKey("WorkPlan.OrderBudgetTemplates", t => t.OrderBudgetTemplateId, cascadeDelete: true)
                 .Index(t => t.OrderBudgetTemplateId);
             
-            // OrganizationUnitId and PositionId have no foreign key or index here, so the database
-            // does not check that they match existing rows. The same holds for OrganizationUnitId
-            // and ForeignId in OrderBudgets and PositionId in OrderBudgetTemplateDetails.
+            // OrderRef has no foreign key or index here, so the database does not check that it
+            // matches an existing order. The same holds for OrganizationUnitId and ForeignId in
+            // OrderBudgets and PositionId in OrderBudgetTemplateDetails.
             CreateTable(
                 "WorkPlan.OrderBudgetTemplates",
                 c => new
                     {
                         Id = c.Int(nullable: false, identity: true),
-                        Name = c.String(nullable: false, maxLength: 255),
+                        Description = c.String(nullable: false, maxLength: 255),
+                        OrderRef = c.Int(nullable: false),
                         BudgetTypeId = c.Int(nullable: false),
-                        OrganizationUnitId = c.Int(nullable: false),
-                        PositionId = c.Int(nullable: false),
-                        Cost = c.Decimal(nullable: false, precision: 19, scale: 4),
-                        ValidFrom = c.DateTime(nullable: false),
-                        ValidTo = c.DateTime(),
+                        DistributionKey = c.Int(nullable: false),
+                        Amount = c.Decimal(nullable: false, precision: 19, scale: 4),
+                        StartDate = c.DateTime(nullable: false),
+                        ConfirmedEndDate = c.DateTime(),
                         Created = c.DateTime(nullable: false,
                             annotations: new Dictionary<string, AnnotationValues>
                             {
@@ -132,7 +133,7 @@ namespace Fennotor.WorkPlan.Data.EFModels.Migrations
                 "WorkPlan.OrderBudgetTypes",
                 c => new
                     {
-                        Id = c.Int(nullable: false, identity: true),
+                        Id = c.Int(nullable: false, identity: false),
                         Name = c.String(nullable: false, maxLength: 100),
                     })
                 .PrimaryKey(t => t.Id);

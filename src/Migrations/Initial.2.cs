@@ -99,6 +99,7 @@ namespace Fennotor.WorkPlan.Data.EFModels.Migrations
             DropIndex("WorkPlan.Rows", "IX_WorkPlanRows_WorkPlanRef");
             DropIndex("WorkPlan.ApprovalRemarks", new[] { "RowId" });
             DropIndex("WorkPlan.Approval", new[] { "RowId" });
+            DropTable("WorkPlan.RecordLocks");
             DropTable("WorkPlan.SupervisorUserLinks");
             DropTable("WorkPlan.SubstituteCandidateLinks");
             DropTable("WorkPlan.Settings");

@@ -2,6 +2,8 @@ namespace Fennotor.WorkPlan.Data.EFModels.Migrations
 {
     using System;
     using System.CodeDom.Compiler;
+    using System.Collections.Generic;
+    using System.Data.Entity.Infrastructure.Annotations;
     using System.Data.Entity.Migrations;
     using System.Data.Entity.Migrations.Infrastructure;
     
@@ -28,13 +30,31 @@ END
                 c => new
                     {
                         RowId = c.Int(nullable: false),
-                        ApprovedByTimesheet = c.Short(nullable: false, defaultValue: (short)0),
-                        ApprovedByTimesheetTimestamp = c.DateTime(),
-                        ApprovedBy = c.Int(),
-                        Approved = c.Short(nullable: false, defaultValue: (short)0),
-                        Rejected = c.Short(nullable: false, defaultValue: (short)0),
-                        Checked = c.Short(nullable: false, defaultValue: (short)0),
-                        Timestamp = c.DateTime(nullable: false, defaultValueSql: "GETUTCDATE()"),
+                        CompanyApprovalStatus = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        EmployeeApprovalStatus = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        IsApproved = c.Short(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        IsConfirmed = c.Short(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        LastEdit = c.DateTime(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "GETUTCDATE()") },
+                            }),
                     })
                 .PrimaryKey(t => t.RowId)
                 .ForeignKey("WorkPlan.Rows", t => t.RowId)
@@ -45,15 +65,18 @@ END
                 c => new
                     {
                         Id = c.Int(nullable: false, identity: true),
-                        RowId = c.Int(nullable: false),
-                        AuthorRef = c.Int(nullable: false),
-                        Timestamp = c.DateTime(nullable: false, defaultValueSql: "GETUTCDATE()"),
-                        RemarkTimestamp = c.DateTime(nullable: false, defaultValueSql: "GETUTCDATE()"),
-                        RemarkFieldId = c.Int(nullable: false),
-                        RemarkType = c.Int(),
-                        RemarkValues = c.Int(),
-                        RemarkTimestampOverride = c.DateTime(),
-                        RemarkText = c.String(maxLength: 50),
+                        RowId = c.Int(),
+                        Text = c.String(),
+                        CreatedDateTime = c.DateTime(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "GETUTCDATE()") },
+                            }),
+                        LastEdit = c.DateTime(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "GETUTCDATE()") },
+                            }),
                     })
                 .PrimaryKey(t => t.Id)
                 .ForeignKey("WorkPlan.Rows", t => t.RowId)
@@ -66,13 +89,27 @@ END
                     {
                         Id = c.Int(nullable: false, identity: true),
                         WorkPlanRef = c.Int(nullable: false),
+                        Status = c.Int(nullable: false),
+                        IsFinalized = c.Short(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        Created = c.DateTime(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "GETUTCDATE()") },
+                            }),
+                        LastEdit = c.DateTime(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "GETUTCDATE()") },
+                            }),
                         Date = c.DateTime(nullable: false),
-                        PlannedStart = c.Int(nullable: false),
-                        PlannedEnd = c.Int(nullable: false),
-                        PlannedLength = c.Decimal(nullable: false, precision: 19, scale: 4),
-                        Created = c.DateTime(nullable: false),
-                        Changed = c.DateTime(nullable: false),
-                        Customer = c.String(maxLength: 200),
+                        Amount = c.Decimal(nullable: false, precision: 19, scale: 4),
+                        FromTime = c.DateTime(nullable: false),
+                        ToTime = c.DateTime(nullable: false),
+                        Description = c.String(maxLength: 200),
                     })
                 .PrimaryKey(t => t.Id)
                 .ForeignKey("WorkPlan.WorkPlans", t => t.WorkPlanRef)
@@ -114,9 +151,8 @@ END
                     {
                         Id = c.Int(nullable: false, identity: true),
                         RuleRef = c.Int(nullable: false),
-                        RowRef = c.Int(nullable: false),
                         Date = c.DateTime(nullable: false),
-                        MappedIndex = c.Int(nullable: false),
+                        RowRef = c.Int(nullable: false),
                     })
                 .PrimaryKey(t => t.Id)
                 .ForeignKey("WorkPlan.Rules", t => t.RuleRef, cascadeDelete: true)
@@ -130,17 +166,26 @@ END
                     {
                         Id = c.Int(nullable: false, identity: true),
                         WorkPlanRef = c.Int(nullable: false),
-                        Created = c.DateTime(nullable: false, defaultValueSql: "GETUTCDATE()"),
-                        Changed = c.DateTime(nullable: false, defaultValueSql: "GETUTCDATE()"),
-                        SortOrder = c.Int(nullable: false),
-                        AutomaticStartSpecified = c.Int(),
-                        AutomaticEndSpecified = c.Int(),
-                        IntervalType = c.Int(nullable: false),
-                        LengthType = c.Int(nullable: false),
-                        Length = c.Int(),
-                        PatternType = c.Int(nullable: false),
-                        Sa = c.String(maxLength: 16),
-                        LengthSpecified = c.Int(),
+                        Created = c.DateTime(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "GETUTCDATE()") },
+                            }),
+                        LastEdit = c.DateTime(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "GETUTCDATE()") },
+                            }),
+                        Amount = c.Decimal(nullable: false, precision: 19, scale: 4),
+                        FromTime = c.DateTime(nullable: false),
+                        ToTime = c.DateTime(nullable: false),
+                        Type = c.Int(nullable: false),
+                        Interval = c.Int(),
+                        Day = c.Int(),
+                        Month = c.Int(),
+                        WeekDay = c.Int(),
+                        WeekDays = c.String(maxLength: 16),
+                        Number = c.Int(),
                     })
                 .PrimaryKey(t => t.Id)
                 .ForeignKey("WorkPlan.WorkPlans", t => t.WorkPlanRef)
@@ -151,33 +196,88 @@ END
                 c => new
                     {
                         Id = c.Int(nullable: false, identity: true),
+                        Type = c.Int(nullable: false),
+                        AdmUserRef = c.Int(nullable: false),
+                        Description = c.String(maxLength: 200),
                         OrderRef = c.Int(nullable: false),
-                        PeriodStart = c.DateTime(nullable: false),
-                        PeriodEnd = c.DateTime(nullable: false),
-                        PeriodLength = c.Int(nullable: false),
                         EmployeeRef = c.Int(nullable: false),
-                        Created = c.DateTime(nullable: false, defaultValueSql: "GETUTCDATE()"),
-                        Changed = c.DateTime(nullable: false, defaultValueSql: "GETUTCDATE()"),
-                        SourceGeneratorHashCode = c.Int(nullable: false, defaultValue: 0),
-                        SourceInstanceId = c.Int(nullable: false, defaultValue: 0),
-                        SourceVersion = c.Int(nullable: false, defaultValue: 0),
-                        TargetVersion = c.Int(nullable: false, defaultValue: 0),
-                        FinalizeReason = c.Int(nullable: false, defaultValue: 0),
-                        FinalizeTo = c.Int(nullable: false, defaultValue: 0),
-                        SchemaVersion = c.Int(nullable: false, defaultValue: 0),
-                        Type = c.Int(nullable: false, defaultValue: 0),
-                        Tag = c.String(nullable: false, maxLength: 100, defaultValueSql: "''"),
-                        Hours = c.Int(nullable: false, defaultValue: 0),
-                        Earned = c.Int(nullable: false, defaultValue: 0),
-                        Holiday = c.Int(nullable: false, defaultValue: 0),
-                        HolidayPayment = c.Int(nullable: false, defaultValue: 0),
-                        Vacation = c.Int(nullable: false, defaultValue: 0),
-                        VacationPayment = c.Int(nullable: false, defaultValue: 0),
-                        SickLeave = c.Int(nullable: false, defaultValue: 0),
-                        SickLeavePayment = c.Int(nullable: false, defaultValue: 0),
-                        VabDays = c.Int(nullable: false, defaultValue: 0),
-                        VabPayment = c.Int(nullable: false, defaultValue: 0),
-                        SalesValue = c.Int(nullable: false, defaultValue: 0),
+                        CustomerRef = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        HourActivityRef = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        Dim1 = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        Dim2 = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        Dim3 = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        Dim4 = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        Dim5 = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        Dim6 = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        Dim7 = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        Dim8 = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        Dim9 = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        Dim10 = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        Reference = c.String(nullable: false, maxLength: 100,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "''") },
+                            }),
+                        StartDate = c.DateTime(nullable: false),
+                        EndDate = c.DateTime(nullable: false),
+                        Created = c.DateTime(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "GETUTCDATE()") },
+                            }),
+                        LastEdit = c.DateTime(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "GETUTCDATE()") },
+                            }),
                     })
                 .PrimaryKey(t => t.Id)
                 .Index(t => t.Type, name: "IX_WorkPlanWorkPlans_Type")
@@ -190,8 +290,8 @@ END
                     {
                         Id = c.Int(nullable: false, identity: true),
                         WorkPlanRef = c.Int(nullable: false),
-                        InvoicedUnits = c.Decimal(nullable: false, precision: 19, scale: 4),
-                        InvoicedPrice = c.Decimal(nullable: false, precision: 19, scale: 4),
+                        Amount = c.Decimal(nullable: false, precision: 19, scale: 4),
+                        Price = c.Decimal(nullable: false, precision: 19, scale: 4),
                     })
                 .PrimaryKey(t => t.Id)
                 .ForeignKey("WorkPlan.WorkPlans", t => t.WorkPlanRef)
@@ -204,8 +304,8 @@ END
                         Id = c.Int(nullable: false, identity: true),
                         WorkPlanRef = c.Int(nullable: false),
                         PayrollRef = c.Int(nullable: false),
-                        PayrollVersion = c.Int(nullable: false),
-                        PayrollUnits = c.Decimal(nullable: false, precision: 19, scale: 4),
+                        Amount = c.Decimal(nullable: false, precision: 19, scale: 4),
+                        Rate = c.Decimal(nullable: false, precision: 19, scale: 4),
                     })
                 .PrimaryKey(t => t.Id)
                 .ForeignKey("WorkPlan.WorkPlans", t => t.WorkPlanRef)
@@ -217,12 +317,14 @@ END
                 c => new
                     {
                         Id = c.Int(nullable: false, identity: true),
-                        Timestamp = c.DateTime(nullable: false),
-                        User = c.String(nullable: false, maxLength: 100),
-                        Message = c.String(nullable: false, maxLength: 100),
-                        Detail = c.String(nullable: false, maxLength: 100),
-                        WorkPlanRef = c.Int(nullable: false),
-                        OrderRef = c.Int(nullable: false),
+                        TableName = c.String(nullable: false, maxLength: 100),
+                        ColumnName = c.String(nullable: false, maxLength: 100),
+                        ChangeType = c.String(nullable: false, maxLength: 10),
+                        RowId = c.Int(nullable: false),
+                        ChangedDateTime = c.DateTime(nullable: false),
+                        OldValue = c.String(),
+                        NewValue = c.String(),
+                        UserId = c.Int(nullable: false),
                     })
                 .PrimaryKey(t => t.Id);
             
@@ -232,13 +334,22 @@ END
                     {
                         Id = c.Int(nullable: false, identity: true),
                         Import_WorkPlanRef = c.Int(nullable: false),
+                        Status = c.Int(nullable: false),
+                        IsFinalized = c.Short(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        LastEdit = c.DateTime(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "GETUTCDATE()") },
+                            }),
                         Date = c.DateTime(nullable: false),
-                        PlannedStart = c.Int(nullable: false, defaultValue: 0),
-                        Created = c.DateTime(nullable: false, defaultValueSql: "GETUTCDATE()"),
-                        PlannedLength = c.Decimal(nullable: false, precision: 19, scale: 4),
-                        Registered = c.DateTime(nullable: false),
-                        Changed = c.DateTime(nullable: false),
-                        CustomReference = c.String(maxLength: 200),
+                        FromTime = c.DateTime(nullable: false),
+                        ToTime = c.DateTime(nullable: false),
+                        Amount = c.Decimal(nullable: false, precision: 19, scale: 4),
+                        Description = c.String(maxLength: 200),
                     })
                 .PrimaryKey(t => t.Id)
                 .ForeignKey("WorkPlan.Import_WorkPlans", t => t.Import_WorkPlanRef)
@@ -249,28 +360,82 @@ END
                 c => new
                     {
                         Id = c.Int(nullable: false, identity: true),
-                        OrderRef = c.Int(nullable: false, defaultValue: 0),
                         Type = c.Int(nullable: false),
-                        ProcessingVersion = c.Int(nullable: false),
-                        PeriodStart = c.DateTime(nullable: false),
-                        PeriodEnd = c.DateTime(nullable: false),
-                        PeriodLength = c.Int(nullable: false),
+                        AdmUserRef = c.Int(nullable: false),
+                        Description = c.String(maxLength: 200),
+                        OrderRef = c.Int(nullable: false),
                         EmployeeRef = c.Int(nullable: false),
-                        FinalizeReason = c.Int(nullable: false),
-                        FinalizeTo = c.Int(nullable: false),
-                        SchemaVersion = c.Int(nullable: false),
-                        Tag = c.String(nullable: false, maxLength: 100, defaultValueSql: "''"),
-                        ActualHours = c.Int(nullable: false, defaultValue: 0),
-                        ActualEarned = c.Int(nullable: false, defaultValue: 0),
-                        ActualHoliday = c.Int(nullable: false, defaultValue: 0),
-                        ActualHolidayPayment = c.Int(nullable: false, defaultValue: 0),
-                        ActualVacation = c.Int(nullable: false, defaultValue: 0),
-                        ActualVacationPayment = c.Int(nullable: false, defaultValue: 0),
-                        ActualSickLeave = c.Int(nullable: false, defaultValue: 0),
-                        ActualSickLeavePayment = c.Int(nullable: false, defaultValue: 0),
-                        ActualVabDays = c.Int(nullable: false, defaultValue: 0),
-                        ActualVabPayment = c.Int(nullable: false, defaultValue: 0),
-                        HashCode = c.String(nullable: false, maxLength: 50),
+                        CustomerRef = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        HourActivityRef = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        Dim1 = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        Dim2 = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        Dim3 = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        Dim4 = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        Dim5 = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        Dim6 = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        Dim7 = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        Dim8 = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        Dim9 = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        Dim10 = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        Reference = c.String(nullable: false, maxLength: 100,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "''") },
+                            }),
+                        Import_Status = c.Int(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "0") },
+                            }),
+                        WorkPlanRef = c.Int(),
                     })
                 .PrimaryKey(t => t.Id);
             
@@ -279,10 +444,17 @@ END
                 c => new
                     {
                         Id = c.Int(nullable: false, identity: true),
-                        Ident = c.String(nullable: false, maxLength: 100),
-                        RowVersion = c.String(nullable: false, maxLength: 100),
-                        Action = c.String(nullable: false),
-                        Timestamp = c.DateTime(nullable: false, defaultValueSql: "GETUTCDATE()"),
+                        TableName = c.String(nullable: false, maxLength: 100),
+                        ColumnName = c.String(nullable: false, maxLength: 100),
+                        ChangeType = c.String(nullable: false, maxLength: 10),
+                        RecordId = c.Int(nullable: false),
+                        ChangedDateTime = c.DateTime(nullable: false,
+                            annotations: new Dictionary<string, AnnotationValues>
+                            {
+                                { "SqlDefaultValue", new AnnotationValues(oldValue: null, newValue: "GETUTCDATE()") },
+                            }),
+                        OldValue = c.String(),
+                        NewValue = c.String(),
                     })
                 .PrimaryKey(t => t.Id);
             
@@ -292,7 +464,7 @@ END
                     {
                         Id = c.Int(nullable: false, identity: true),
                         EmployeeRef = c.Int(nullable: false),
-                        Color = c.String(nullable: false, maxLength: 10),
+                        ColorCode = c.String(nullable: false, maxLength: 10),
                     })
                 .PrimaryKey(t => t.Id)
                 .Index(t => t.EmployeeRef, unique: true, name: "IX_EmployeeColors_EmployeeRef");
@@ -315,24 +487,29 @@ END
                 c => new
                     {
                         Id = c.Int(nullable: false, identity: true),
+                        Finalized = c.DateTime(nullable: false),
                         WorkPlanRowRef = c.Int(nullable: false),
-                        ChangedTimestamp = c.DateTime(nullable: false),
-                        PlannedStart = c.Int(nullable: false),
-                        PlannedLength = c.Decimal(nullable: false, precision: 19, scale: 4),
-                        Created = c.DateTime(nullable: false),
-                        Changed = c.DateTime(nullable: false),
-                        Customer = c.String(nullable: false, maxLength: 200),
-                        ApprovedByRef = c.Int(nullable: false),
-                        ApprovedTimestamp = c.DateTime(nullable: false),
-                        ApprovedManuallyRef = c.Int(nullable: false),
-                        AbsenceRef = c.Int(nullable: false),
-                        AbsenceDateRef = c.Int(nullable: false),
-                        AdditionRef = c.Int(nullable: false),
-                        ArchivedDataRow = c.Int(nullable: false),
-                        ArchivedDataApproval = c.Int(nullable: false),
-                        ArchivedDataRemarks = c.Int(nullable: false),
-                        ArchivedDataLinks = c.Int(nullable: false),
-                        SearchPattern = c.String(nullable: false, maxLength: 100),
+                        Date = c.DateTime(nullable: false),
+                        Amount = c.Decimal(nullable: false, precision: 19, scale: 4),
+                        Description = c.String(nullable: false, maxLength: 200),
+                        AdmUserRef = c.Int(nullable: false),
+                        FromTime = c.DateTime(nullable: false),
+                        ToTime = c.DateTime(nullable: false),
+                        OrderRef = c.Int(nullable: false),
+                        EmployeeRef = c.Int(nullable: false),
+                        CustomerRef = c.Int(nullable: false),
+                        HourActivityRef = c.Int(nullable: false),
+                        Dim1 = c.Int(nullable: false),
+                        Dim2 = c.Int(nullable: false),
+                        Dim3 = c.Int(nullable: false),
+                        Dim4 = c.Int(nullable: false),
+                        Dim5 = c.Int(nullable: false),
+                        Dim6 = c.Int(nullable: false),
+                        Dim7 = c.Int(nullable: false),
+                        Dim8 = c.Int(nullable: false),
+                        Dim9 = c.Int(nullable: false),
+                        Dim10 = c.Int(nullable: false),
+                        Reference = c.String(nullable: false, maxLength: 100),
                     })
                 .PrimaryKey(t => t.Id)
                 .ForeignKey("WorkPlan.Rows", t => t.WorkPlanRowRef)
@@ -354,7 +531,6 @@ END
                 c => new
                     {
                         Id = c.Int(nullable: false, identity: true),
-                        WorkPlanRef = c.Int(nullable: false),
                         OrderRef = c.Int(nullable: false),
                         EmployeeRef = c.Int(nullable: false),
                     })
@@ -372,6 +548,17 @@ END
                 .PrimaryKey(t => t.Id)
                 .Index(t => t.SupervisorUserRef, name: "IX_SupervisorUserLinks_SupervisorUserRef")
                 .Index(t => t.SubordinateUserRef, name: "IX_SupervisorUserLinks_SubordinateUserRef");
+            
+            CreateTable(
+                "WorkPlan.RecordLocks",
+                c => new
+                    {
+                        Id = c.Int(nullable: false, identity: true),
+                        TableName = c.String(nullable: false, maxLength: 100),
+                        RowId = c.Int(nullable: false),
+                        UserId = c.Int(nullable: false),
+                    })
+                .PrimaryKey(t => t.Id);
             
         }
     }
