@@ -15,12 +15,27 @@ namespace Fennotor.WorkPlan.Data.EFModels.Migrations
 
         protected override void Generate(ColumnModel column, IndentedTextWriter writer)
         {
+            SetDefaultValueSql(column);
+            base.Generate(column, writer);
+        }
+
+        /// <summary>
+        /// AlterColumn drops the old default and adds the new one before it writes the column, so
+        /// the default is set here first.
+        /// </summary>
+        protected override void Generate(AlterColumnOperation alterColumnOperation)
+        {
+            SetDefaultValueSql(alterColumnOperation.Column);
+            base.Generate(alterColumnOperation);
+        }
+
+        private static void SetDefaultValueSql(ColumnModel column)
+        {
             AnnotationValues values;
             if (column.Annotations.TryGetValue(SqlDefaultValueAnnotation, out values) && values.NewValue != null)
             {
                 column.DefaultValueSql = (string)values.NewValue;
             }
-            base.Generate(column, writer);
         }
     }
 }
