@@ -279,8 +279,8 @@ SELECT [Type]
         ,[Dim9]
         ,[Dim10]
         ,[Reference]
-        , (SELECT TOP 1 iwr1.DATE FROM [WorkPlan].[Import_Rows] AS iwr1 WHERE iwr1.Import_WorkPlanRef = iw.[id])
-        , (SELECT TOP 1 iwr1.DATE FROM [WorkPlan].[Import_Rows] AS iwr1 WHERE iwr1.Import_WorkPlanRef = iw.[id])
+        , (SELECT MIN(iwr1.DATE) FROM [WorkPlan].[Import_Rows] AS iwr1 WHERE iwr1.Import_WorkPlanRef = iw.[id])
+        , (SELECT MAX(iwr1.DATE) FROM [WorkPlan].[Import_Rows] AS iwr1 WHERE iwr1.Import_WorkPlanRef = iw.[id])
     FROM [WorkPlan].[Import_WorkPlans] AS iw
     WHERE [Id] = @Import_WorkPlanId;
 
