@@ -25,7 +25,7 @@ namespace Fennotor.WorkPlan.Data.EFModels.Migrations.App
                         UserName = c.String(nullable: false, maxLength: 200),
                         NormalizedUserName = c.String(nullable: false, maxLength: 200),
                         PasswordHash = c.String(nullable: false, maxLength: 1000),
-                        SecurityStamp = c.String(nullable: false, maxLength: 32),
+                        SecurityStamp = c.String(nullable: false, maxLength: 36),
                         Disabled = c.Int(nullable: false, defaultValue: 0),
                         LastActivity = c.DateTime(),
                         LastLockoutDate = c.DateTime(),
