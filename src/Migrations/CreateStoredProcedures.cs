@@ -389,7 +389,11 @@ SET @RuleAmount = (SELECT rul.[Amount] FROM [WorkPlan].[Rules] AS rul
                     WHERE rl.[RowRef] = @DeviationRowId);
 
 IF @Amount = @RuleAmount
-    EXEC [WorkPlan].[usp_RevertDeviation] @DeviationRowId = @DeviationRowId;
+BEGIN
+    -- A row that is not a deviation already has its rule amount
+    IF EXISTS(SELECT * FROM [WorkPlan].[Rows] WHERE [Id] = @DeviationRowId AND [Status] = 1)
+        EXEC [WorkPlan].[usp_RevertDeviation] @DeviationRowId = @DeviationRowId;
+END;
 ELSE
     UPDATE [WorkPlan].[Rows] SET [Status] = 1, [Amount] = @Amount WHERE Id = @DeviationRowId AND IsFinalized = 0;
 ");
