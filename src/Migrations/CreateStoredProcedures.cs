@@ -464,6 +464,20 @@ WHERE wpr.[Id] IN (SELECT Id FROM @AbsenceRows)
     AND wpr.IsFinalized = 0
     AND NOT EXISTS(SELECT * FROM WorkPlan.AbsenceLinks AS al1 WHERE al1.AbsenceRowRef = wpr.Id);
 
+-- Recalculate the absence rows that keep links to deviations inside the range
+DECLARE @AbsenceRowRef INT;
+DECLARE cur CURSOR LOCAL FAST_FORWARD FOR
+    SELECT DISTINCT Id FROM @AbsenceRows;
+
+OPEN cur;
+FETCH cur INTO @AbsenceRowRef;
+
+WHILE (@@FETCH_STATUS = 0)
+BEGIN
+    EXEC [WorkPlan].[usp_RecalculateAbsenceRow] @AbsenceRowId = @AbsenceRowRef;
+    FETCH cur INTO @AbsenceRowRef;
+END;
+
 -- Delete existing rows outside the specified range
 DELETE FROM [WorkPlan].[Rows] WHERE [WorkPlanRef] = @WorkPlanId AND ([Date] < @StartDate OR [Date] > @EndDate);
 
