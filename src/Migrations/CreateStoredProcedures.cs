@@ -422,8 +422,8 @@ BEGIN
     DECLARE @StartDateString VARCHAR(10);
     DECLARE @EndDateString VARCHAR(10);
 
-    SET @StartDateString = CAST(@StartDate AS VARCHAR);
-    SET @EndDateString = CAST(@EndDate AS VARCHAR);
+    SET @StartDateString = CONVERT(VARCHAR(10), @StartDate, 23);
+    SET @EndDateString = CONVERT(VARCHAR(10), @EndDate, 23);
 
     RAISERROR ('usp_SetRuleStartEndDate: Workplan %d has finalized rows outside the specified date range (%s - %s).', 18, 1, @WorkPlanId, @StartDateString, @EndDateString);
     RETURN;
