@@ -37,7 +37,7 @@ SELECT
 -- error information.
 SELECT @ErrorMessage =
     N'Error %d, Level %d, State %d, Procedure %s, Line %d, ' +
-        'Message: '+ ERROR_MESSAGE();
+        'Message: '+ REPLACE(ERROR_MESSAGE(), '%', '%%');
 
 -- Raise an error: msg_str parameter of RAISERROR will contain
 -- the original error information.
