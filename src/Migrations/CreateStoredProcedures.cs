@@ -224,6 +224,8 @@ BEGIN
         RAISERROR ('usp_DeleteWorkPlan: %s', @ErrorSeverity, 1, @ErrorMessage);
     END CATCH;
 END;
+ELSE
+    RAISERROR ('usp_DeleteWorkPlan: Workplan %d has finalized rows and cannot be deleted.', 18, 1, @WorkPlanId);
 ");
 
             CreateStoredProcedure("[WorkPlan].[usp_Import_WorkPlan]",
