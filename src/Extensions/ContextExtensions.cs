@@ -44,12 +44,15 @@ namespace Fennotor.WorkPlan.Data.EFModels.Extensions
         public static string GetTableName<TContext>(this TContext context, Type entityType) where TContext : DbContext
         {
             var contextType = typeof(TContext);
-            if (!ContextEntityTableNames.ContainsKey(contextType))
+            lock (ContextEntityTableNames)
             {
-                InitializeTableNames<TContext>(context);
+                if (!ContextEntityTableNames.ContainsKey(contextType))
+                {
+                    InitializeTableNames<TContext>(context);
+                }
+                // Throws KeyNotFoundException for a type the model does not map.
+                return ContextEntityTableNames[contextType][entityType];
             }
-            // Throws KeyNotFoundException for a type the model does not map.
-            return ContextEntityTableNames[contextType][entityType];
         }
     }
 }
