@@ -1,5 +1,7 @@
 using System;
+using System.ComponentModel.DataAnnotations;
 using System.Data.Entity;
+using System.Data.Entity.Core.Objects;
 using System.Linq;
 using Fennotor.WorkPlan.Data.EFModels.WorkPlan;
 using Fennotor.WorkPlan.Data.EFModels.WorkPlan.Budget;
@@ -63,7 +65,7 @@ namespace Fennotor.WorkPlan.Data.EFModels
                  let ptype = p.PropertyType
                  where ptype.IsGenericType
                  where ptype.GetGenericTypeDefinition() == typeof(DbSet<>)
-                 select ptype.GetGenericArguments().Single()).Distinct().ToList()
+                 select ptype.GetGenericArguments().Single()).Distinct()
                  .Where(mt => mt.GetCustomAttributes(typeof(LogChangesAttribute), false).Any())
                  .ToArray();
         }
@@ -174,10 +176,10 @@ namespace Fennotor.WorkPlan.Data.EFModels
                 var tableName = this.GetTableName(modelType);
                 // Each logged type needs exactly one [Key] property, or Single throws. The key
                 // value must be an int, because it is cast below.
-                var key = modelType.GetProperties().Where(p => p.GetCustomAttributes(typeof(System.ComponentModel.DataAnnotations.KeyAttribute), false).Any()).Single();
+                var key = modelType.GetProperties().Where(p => p.GetCustomAttributes(typeof(KeyAttribute), false).Any()).Single();
                 // GetObjectType maps proxy types back to the model type, so proxied entities are
                 // still matched.
-                foreach (var e in this.ChangeTracker.Entries().Where(e => e.State == System.Data.Entity.EntityState.Modified).Where(e => System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(e.Entity.GetType()) == modelType))
+                foreach (var e in this.ChangeTracker.Entries().Where(e => e.State == EntityState.Modified).Where(e => ObjectContext.GetObjectType(e.Entity.GetType()) == modelType))
                 {
                     foreach (var propertyName in e.OriginalValues.PropertyNames)
                     {
@@ -211,9 +213,8 @@ namespace Fennotor.WorkPlan.Data.EFModels
             }
             // Remark edits go to ApprovalSyncChanges instead, with no user id and a fixed table
             // name.
-            foreach (var entry in this.ChangeTracker.Entries<ApprovalRemark>().Where(e => e.State == System.Data.Entity.EntityState.Modified))
+            foreach (var entry in this.ChangeTracker.Entries<ApprovalRemark>().Where(e => e.State == EntityState.Modified))
             {
-                var entity = entry.Entity;
                 foreach (var propertyName in entry.OriginalValues.PropertyNames)
                 {
                     if (propertyName == "LastEdit")
@@ -226,7 +227,7 @@ namespace Fennotor.WorkPlan.Data.EFModels
                         change.TableName = "ApprovalRemarks";
                         change.ColumnName = propertyName;
                         change.ChangeType = "UPDATE";
-                        change.RecordId = entity.Id;
+                        change.RecordId = entry.Entity.Id;
                         change.ChangedDateTime = now;
                         change.OldValue = originalValue != null ? originalValue.ToString() : null;
                         change.NewValue = currentValue != null ? currentValue.ToString() : null;
