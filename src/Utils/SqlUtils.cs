@@ -9,11 +9,8 @@ namespace Fennotor.WorkPlan.Data.EFModels.Utils {
         /// </summary>
         public static string WrapInExecute(string sql) {
             // Lines are split on \n only, so any \r stays at the end of each line.
-            var lines = sql.Trim().Replace("'", "''").Split('\n').Select((l) => {
-                return "    " + l;
-            }).ToList();
-            var executeSql = string.Join("\n", lines);
-            return "EXECUTE('\n" + executeSql + "\n');";
+            var lines = sql.Trim().Replace("'", "''").Split('\n').Select(l => "    " + l);
+            return "EXECUTE('\n" + string.Join("\n", lines) + "\n');";
         }
     }
 }
